@@ -31,7 +31,9 @@ public class SettleAnywhereTests
 		Console.SetOut(pOut);
 		Tile pTile = outsideTerritory(2);
 		bool bValid = pTile.isValidFoundLocation(0, 0);
+		Patches pPatches = Harmony.GetPatchInfo(AccessTools.Method(typeof(GameFactory), "CreateTile"));
 		pMod.Shutdown();
+		Assert.Contains("kestrel.SettleAnywhere.patch", pPatches.Owners);
 		Assert.Equal("SettleAnywhereTile", pTile.GetType().Name);
 		Assert.True(bValid);
 		Assert.Contains("isValidFoundLocation == true", pOut.ToString());
