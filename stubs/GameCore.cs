@@ -26,7 +26,6 @@ namespace TenCrowns.GameCore
 			{
 				Tile pTile = pFactory.CreateTile();
 				pTile.mpGame = this;
-				pTile.miIndex = i;
 				maTiles.Add(pTile);
 			}
 		}
@@ -37,7 +36,6 @@ namespace TenCrowns.GameCore
 	public class Tile
 	{
 		internal Game mpGame;
-		internal int miIndex;
 		public int miCityTerritory = -1;
 		public bool mbCitySiteActive;
 		public bool mbUrban;
@@ -52,7 +50,11 @@ namespace TenCrowns.GameCore
 		public bool isConnectedNoFound(TeamType eTeam, TeamType eVisibilityTeam) => mbConnectedNoFound;
 		public void makeCitySiteUsed() => mbCitySiteActive = false;
 
-		IEnumerable<Tile> adjacentTiles() => mpGame.maTiles.Where(pTile => Math.Abs(pTile.miIndex - miIndex) == 1);
+		IEnumerable<Tile> adjacentTiles()
+		{
+			int iIndex = mpGame.maTiles.IndexOf(this);
+			return mpGame.maTiles.Where((pTile, i) => Math.Abs(i - iIndex) == 1);
+		}
 
 		public int countAdjacentUrban() => adjacentTiles().Count(pTile => pTile.mbUrban);
 
