@@ -7,10 +7,17 @@ namespace SettleAnywhere
 {
     public class SettleAnywhere : ModEntryPointAdapter
     {
+        Harmony harmony;
+
         public override void Initialize(ModSettings modSettings)
         {
-            var harmony = new Harmony("ModAuthor.SettleAnywhere.patch");
+            harmony = new Harmony("ModAuthor.SettleAnywhere.patch");
             harmony.PatchAll();
+        }
+
+        public override void Shutdown()
+        {
+            harmony.UnpatchAll(harmony.Id);
         }
     }
 

@@ -18,7 +18,7 @@ namespace TenCrowns.GameCore
 	public class Game
 	{
 		public List<Tile> maTiles = new List<Tile>();
-		public int miTurn = 0;
+		public int miTurn;
 
 		public Game(GameFactory pFactory, int iNumTiles)
 		{

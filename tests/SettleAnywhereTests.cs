@@ -65,10 +65,12 @@ public class SettleAnywhereTests
 	public void OtherVersionPatchesUnderItsOwnId()
 	{
 		const string zId = "ModAuthor.SettleAnywhere.patch";
-		new global::SettleAnywhere.SettleAnywhere().Initialize(new ModSettings());
+		ModEntryPointAdapter pMod = new global::SettleAnywhere.SettleAnywhere();
+		pMod.Initialize(new ModSettings());
 		Patches pPatches = Harmony.GetPatchInfo(AccessTools.Method(typeof(Tile), "makeCitySiteUsed"));
-		new Harmony(zId).UnpatchAll(zId);
+		pMod.Shutdown();
 		Assert.Contains(zId, pPatches.Owners);
+		Assert.False(Harmony.HasAnyPatches(zId));
 	}
 
 	// The game's own tiles (made before the mod loads) and the factory's tiles under the mod.
