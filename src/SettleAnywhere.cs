@@ -48,7 +48,7 @@ namespace SettleAnywhere
                 // Any revealed territory value other than -1 refuses the site, whoever owns it.
                 if (getRevealedCityTerritory(eVisibilityTeam) != -1)
                 {
-                    UnityEngine.Debug.Log(string.Format("isValidFoundLocation getRevealedCityTerritory == false"));
+                    UnityEngine.Debug.Log("isValidFoundLocation getRevealedCityTerritory == false");
                     return false;
                 }
 
@@ -63,10 +63,10 @@ namespace SettleAnywhere
                 // Checked last, so territory and first-turn refusals take precedence.
                 if (isConnectedNoFound(eTeam, eVisibilityTeam))
                 {
-                    UnityEngine.Debug.Log(string.Format("isValidFoundLocation isConnectedNoFound == false"));
+                    UnityEngine.Debug.Log("isValidFoundLocation isConnectedNoFound == false");
                     return false;
                 }
-                UnityEngine.Debug.Log(string.Format("isValidFoundLocation == true"));
+                UnityEngine.Debug.Log("isValidFoundLocation == true");
                 return true;
             }
         }
