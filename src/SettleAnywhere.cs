@@ -43,7 +43,7 @@ namespace SettleAnywhere
     {
         public override bool isValidFoundLocation(TeamType eTeam, TeamType eVisibilityTeam)
         {
-            using (Mohawk.SystemCore.UnityProfileScope _ = new Mohawk.SystemCore.UnityProfileScope("Tile.isValidFoundLocation", true)) 
+            using (new Mohawk.SystemCore.UnityProfileScope("Tile.isValidFoundLocation", true))
             {
                 // Any revealed territory value other than -1 refuses the site, whoever owns it.
                 if (getRevealedCityTerritory(eVisibilityTeam) != -1)
